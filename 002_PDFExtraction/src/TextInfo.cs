@@ -1,0 +1,44 @@
+using iTextSharp.text.pdf.parser;
+namespace PDFExtraction
+{
+    public class TextInfo
+    {
+        private Vector TopLeft;
+        private Vector BottomRight;
+        /// <summary>
+        /// About 25.4/72 millimetres per point.
+        /// </summary>
+        private const float ratio = 0.353F; //for converting pdf points to millimetres
+        private string m_Text;
+        public float posX1, posY1, posX2, posY2;
+        private LocationTextExtractionStrategy.TextChunk chunk;
+        public string Text
+        {
+            get { return m_Text; }
+        }
+        public TextInfo(myTextChunk initialTextChunk)
+        {
+            TopLeft = initialTextChunk.AscentLine.GetStartPoint();
+            posX1 = initialTextChunk.AscentLine.GetStartPoint()[0] * ratio;
+            // PDF y grows upward, so 297 (A4 height in mm) minus the value measures from the top.
+            // For example, 800 pt gives 282.4 mm, so 14.6 mm from the top.
+            posY1 = 297 - (initialTextChunk.AscentLine.GetStartPoint()[1] * ratio);
+            BottomRight = initialTextChunk.DecentLine.GetEndPoint();
+            posX2 = initialTextChunk.DecentLine.GetEndPoint()[0] * ratio;
+            posY2 = 297 - (initialTextChunk.DecentLine.GetEndPoint()[1] * ratio);
+
+            m_Text = initialTextChunk.Text;
+        }
+        public void appendText(myTextChunk additionalTextChunk)
+        {
+            // Only BottomRight and the text change. The posX2 and posY2 values keep the values
+            // they were given at construction.
+            BottomRight = additionalTextChunk.DecentLine.GetEndPoint();
+            m_Text += additionalTextChunk.Text;
+        }
+        public void addSpace()
+        {
+            m_Text += " ";
+        }
+    }
+}
