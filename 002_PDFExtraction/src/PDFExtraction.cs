@@ -1315,7 +1315,7 @@ namespace PDFExtraction
                 }
                 // Detached CMS signature using SHA-256. No CRL, OCSP or timestamp is added, and 0
                 // lets iText estimate the reserved size.
-                MakeSignature.SignDetached(appearance, pks, chain, null, null, null, 0, CryptoStandard.CMS);
+                MakeSignature.SignDetached(appearance, pks, chain, null, null, null, 0, CryptoStandard.Cms);
                 //close the stamper
 
                 stamper.Close();

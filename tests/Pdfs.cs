@@ -1,0 +1,48 @@
+using System.IO;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+namespace Tests
+{
+    /// <summary>Writes the PDFs that the tests read, in the folder WORK (upper case, as the jobs want).</summary>
+    static class Pdfs
+    {
+        static Pdfs()
+        {
+            Directory.CreateDirectory("WORK");
+        }
+
+        /// <summary>An A4 PDF in Helvetica 12: one page per entry, one line per '\n' (line i at y = 800 - 20 i), pieces of a line split by '\t' at x = 72, 300, 528.</summary>
+        public static string Pdf(string name, params string[] pages) => Pdf(name, PageSize.A4, 12, pages);
+
+        public static string Pdf(string name, Rectangle size, float fontSize, params string[] pages)
+        {
+            string path = "WORK/" + name;
+            using (var stream = new FileStream(path, FileMode.Create))
+            {
+                var document = new Document(size);
+                var writer = PdfWriter.GetInstance(document, stream);
+                document.Open();
+                BaseFont font = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, false);
+                foreach (string page in pages)
+                {
+                    document.NewPage();
+                    string[] lines = page.Split('\n');
+                    for (int i = 0; i < lines.Length; i++)
+                    {
+                        string[] pieces = lines[i].Split('\t');
+                        for (int k = 0; k < pieces.Length; k++)
+                        {
+                            writer.DirectContent.BeginText();
+                            writer.DirectContent.SetFontAndSize(font, fontSize);
+                            writer.DirectContent.ShowTextAligned(Element.ALIGN_LEFT, pieces[k], 72 + 228 * k, size.Height - 42 - fontSize * 5 / 3 * i, 0);
+                            writer.DirectContent.EndText();
+                        }
+                    }
+                }
+                document.Close();
+            }
+            return path;
+        }
+    }
+}
