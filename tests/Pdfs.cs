@@ -15,6 +15,23 @@ namespace Tests
         /// <summary>An A4 PDF in Helvetica 12: one page per entry, one line per '\n' (line i at y = 800 - 20 i), pieces of a line split by '\t' at x = 72, 300, 528.</summary>
         public static string Pdf(string name, params string[] pages) => Pdf(name, PageSize.A4, 12, pages);
 
+        /// <summary>A red BMP image (width a multiple of 4); its absolute path.</summary>
+        public static string Bmp(string name, int width, int height)
+        {
+            string path = Path.GetFullPath("WORK/" + name);
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write((byte)'B'); writer.Write((byte)'M'); writer.Write(54 + width * height * 3); writer.Write(0); writer.Write(54);
+                writer.Write(40); writer.Write(width); writer.Write(height); writer.Write((short)1); writer.Write((short)24);
+                writer.Write(new byte[24]);
+                for (int i = 0; i < width * height; i++) writer.Write(new byte[] { 0, 0, 255 });
+            }
+            return path;
+        }
+
+        /// <summary>Page n's text, read by the project's own extraction.</summary>
+        public static string Text(string file, int page) => new PDFExtraction.PDFExtraction().fctTexteExtraitGlobal(file, page);
+
         public static string Pdf(string name, Rectangle size, float fontSize, params string[] pages)
         {
             string path = "WORK/" + name;

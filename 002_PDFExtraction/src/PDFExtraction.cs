@@ -635,8 +635,8 @@ namespace PDFExtraction
         }
 
         /// <summary>
-        /// Appends one blank A4 page at the end. The streams are not in using blocks; closing the
-        /// stamper closes the output stream.
+        /// Appends one blank A4 page at the end. The streams are not in using blocks; the output
+        /// stream is closed after the stamper, which only flushes it.
         /// </summary>
         public string fctAjoutePage_cha(string chafichier, string chaDestination)
         {
@@ -649,6 +649,7 @@ namespace PDFExtraction
 
             stamper.InsertPage(objPDFReader.NumberOfPages + 1, PageSize.A4);
             stamper.Close();
+            outputPdfStream.Close();
             objPDFReader.Close();
             return chaDestination;
         }
@@ -758,7 +759,8 @@ namespace PDFExtraction
 
             int entPageCourante = 1;
             var document = new Document(entDefaultRotation, 0, 0, 0, 0);
-            var writer = PdfWriter.GetInstance(document, new FileStream(chaDestination, FileMode.Create, FileAccess.Write, FileShare.None));
+            var outputStream = new FileStream(chaDestination, FileMode.Create, FileAccess.Write, FileShare.None);
+            var writer = PdfWriter.GetInstance(document, outputStream);
 
             document.Open();
 
@@ -1261,6 +1263,8 @@ namespace PDFExtraction
                 }
             }
             document.Close();
+            // Document.Close only flushes the stream; closing it lets the file be opened again.
+            outputStream.Close();
             return chaDestination;
         }
         public string fctSignPDF_cha(string chaCertificat, string chafichier, int entPage, string chaMotif, double PosX, double PosY, double PosFX, double PosFY)
