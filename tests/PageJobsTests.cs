@@ -169,14 +169,14 @@ namespace Tests
             using (RSA key = RSA.Create(2048))
             {
                 var request = new CertificateRequest("CN=Test signataire", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-                var certificate = new X509Certificate2(request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)).Export(X509ContentType.Pfx, ""), "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                var certificate = X509CertificateLoader.LoadPkcs12(request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)).Export(X509ContentType.Pfx, ""), "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                 using (var my = new X509Store(StoreName.My, StoreLocation.CurrentUser))
                 using (var root = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
                 {
                     my.Open(OpenFlags.ReadWrite);
                     root.Open(OpenFlags.ReadWrite);
                     my.Add(certificate);
-                    root.Add(new X509Certificate2(certificate.RawData));
+                    root.Add(X509CertificateLoader.LoadCertificate(certificate.RawData));
                     try
                     {
                         string output = pdf.fctSignPDF_cha(certificate.SerialNumber, Pdf("SIGN.PDF", "Contrat"), 1, "Approuvé", 0.1, 0.1, 0.4, 0.2);

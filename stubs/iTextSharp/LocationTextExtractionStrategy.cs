@@ -49,7 +49,7 @@ namespace iTextSharp.text.pdf.parser
         {
             public string Text { get; set; }
             public Vector StartLocation { get; }
-            public Vector EndLocation { get; }
+            private Vector EndLocation { get; }
             public float CharSpaceWidth { get; }
             // Unit vector along the baseline.
             private readonly float dirX, dirY;
