@@ -58,9 +58,7 @@ namespace iTextSharp.text.pdf.parser
 
         internal static float SpaceWidth(Letter letter)
         {
-            var font = letter.GetFont();
-            if (font == null) return 0;
-            return (float)(font.GetBoundingBox(32).Width * letter.PointSize);
+            return (float)(letter.GetFont().GetBoundingBox(32).Width * letter.PointSize);
         }
     }
 
