@@ -36,6 +36,9 @@ namespace Tests
             Assert.True(pdf.fctDecoupePDF_boo(Pdf("SPLIT.PDF", "Un", "Deux", "Trois", "Quatre"), 2, 3, "WORK/SPLIT_2_3.PDF"));
             pdf.pdfTermineDecoupe();
             Assert.Equal(new[] { "Deux", "Trois" }, Texts("WORK/SPLIT_2_3.PDF"));
+            // Once finished, the same file can be split again.
+            Assert.True(pdf.fctDecoupePDF_boo("WORK/SPLIT.PDF", 4, 4, "WORK/SPLIT_4.PDF"));
+            Assert.Equal(new[] { "Quatre" }, Texts("WORK/SPLIT_4.PDF"));
         }
 
         [Fact]

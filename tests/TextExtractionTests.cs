@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using PDFExtraction;
@@ -16,12 +17,14 @@ namespace Tests
         [Fact]
         public void TextInfoListeGivesEachLineWithItsPositionInMillimetresFromTheTopLeft()
         {
-            List<TextInfo> lines = pdf.fctTextInfoListe(Pdfs.Pdf("INFO.PDF", "Facture 42\nClient Dupont"));
-            Assert.Equal(new[] { "Facture 42", "Client Dupont" }, lines.Select(l => l.Text));
+            List<TextInfo> lines = pdf.fctTextInfoListe(Pdfs.Pdf("INFO.PDF", "Facture 42\nClient Dupont\nTotal\t12"));
+            Assert.Equal(new[] { "Facture 42", "Client Dupont" }, lines.Take(2).Select(l => l.Text));
             // 72 pt from the left; Helvetica 12 rises 8.6 pt above the baseline at 800 and drops 2.5 pt below the one at 780.
             Assert.Equal(72 * 0.353, lines[0].posX1, 0.1);
             Assert.Equal(297 - 808.6 * 0.353, lines[0].posY1, 0.1);
             Assert.Equal(297 - 777.5 * 0.353, lines[1].posY2, 0.1);
+            // A line of two chunks ends where its second one, "12" at 300 pt and 13.3 pt wide, ends.
+            Assert.Equal(313.3 * 0.353, lines[2].posX2, 0.1);
         }
 
         [Fact]
@@ -34,10 +37,37 @@ namespace Tests
         }
 
         [Fact]
-        public void CleanedTextDropsRepeatedStringsTurnsGapsIntoSpacesAndTrimsLines()
+        public void CleanedTextKeepsRepeatedStringsTurnsGapsIntoSpacesAndTrimsLines()
         {
             string file = Pdfs.Pdf("CLEAN.PDF", "Total\t12\nTotal\n  Fin  ");
-            Assert.Matches("^Total {50,70}12\nFin$", pdf.fctTexteExtraitGlobalAvecNettoyage(file));
+            Assert.Matches("^Total {50,70}12\nTotal\nFin$", pdf.fctTexteExtraitGlobalAvecNettoyage(file));
+        }
+
+        [Fact]
+        public void CleanedTextPutsOneSpaceInAGapWhenTheFontGivesTheSpaceNoWidth()
+        {
+            using (var stream = new FileStream("WORK/TYPE3.PDF", FileMode.Create))
+            {
+                var document = new Document(PageSize.A4);
+                var writer = PdfWriter.GetInstance(document, stream);
+                document.Open();
+                var font = new Type3Font(writer, new[] { 'a', 'b', ' ' }, false);
+                font.DefineGlyph('a', 600, 0, 0, 500, 700).Rectangle(0, 0, 500, 700);
+                font.DefineGlyph('b', 600, 0, 0, 500, 700).Circle(250, 350, 250);
+                font.DefineGlyph(' ', 0, 0, 0, 0, 0);
+                foreach (var (text, x) in new[] { ("ab", 72), ("ba", 300) })
+                {
+                    writer.DirectContent.BeginText();
+                    writer.DirectContent.SetFontAndSize(font, 12);
+                    writer.DirectContent.SetTextMatrix(x, 700);
+                    writer.DirectContent.ShowText(text);
+                    writer.DirectContent.EndText();
+                }
+                document.Close();
+            }
+            Task<string> cleaning = Task.Run(() => pdf.fctTexteExtraitGlobalAvecNettoyage("WORK/TYPE3.PDF"));
+            Assert.True(cleaning.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Equal("ab ba", cleaning.Result);
         }
 
         [Fact]
@@ -63,6 +93,15 @@ namespace Tests
             Assert.Equal("WORK/PACK_O.PDF", output);
             Assert.Equal(1, new PdfReader(output).NumberOfPages);
             Assert.Equal("Un\nDeux\nTrois", pdf.fctTexteExtraitGlobal(output));
+        }
+
+        [Fact]
+        public void OptimisedMergeLaysOutOnA4WhenTheFirstFileIsSmaller()
+        {
+            string[] files = { Pdfs.Pdf("PACKA5.PDF", PageSize.A5, 12, "Petit"), Pdfs.Pdf("PACKA4.PDF", "Grand") };
+            string output = pdf.fctFusionPDFAvecOptimisation_cha("WORK/PACKA5.PDF", files);
+            Assert.Equal(PageSize.A4.Height, new PdfReader(output).GetPageSize(1).Height);
+            Assert.Equal("Petit\nGrand", pdf.fctTexteExtraitGlobal(output));
         }
 
         [Fact]

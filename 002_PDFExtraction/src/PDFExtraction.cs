@@ -38,8 +38,9 @@ namespace PDFExtraction
         {
 
             // The reader is cached per file name. Calling again with the same path reuses the open
-            // reader, and passing a new path replaces it without closing the previous one.
+            // reader, and passing a new path closes the previous one and replaces it.
             if (_Fichier != chaFichier) {
+                objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
                 chaFichier = _Fichier;
             }
@@ -49,6 +50,7 @@ namespace PDFExtraction
         {
 
             if (_Fichier != chaFichier) {
+                objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
                 chaFichier = _Fichier;
             }
@@ -127,12 +129,14 @@ namespace PDFExtraction
             // Reuses the cached reader shared with the global extraction methods.
             // pdfTermineDecoupe must be called once splitting of this file is finished.
             if (_Fichier != chaFichier) {
+                objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
                 chaFichier = _Fichier;
             }
 
             Document objDocument = new Document();
-            PdfCopy pdfCopy = new PdfCopy(objDocument, new FileStream(chaDestination, FileMode.Create)); // use PdfCopy instead of PdfWrite otherwise the images will not show up
+            FileStream objFileStream = new FileStream(chaDestination, FileMode.Create);
+            PdfCopy pdfCopy = new PdfCopy(objDocument, objFileStream); // use PdfCopy instead of PdfWrite otherwise the images will not show up
             objDocument.Open();
 
             // Both bounds are inclusive and 1-based. PageFin past the page count fails in
@@ -141,9 +145,10 @@ namespace PDFExtraction
             {
                 pdfCopy.AddPage(pdfCopy.GetImportedPage(objPDFReaderGlobal, i));
             }
-            // Closing the Document also closes the PdfCopy and its FileStream. The cached source
-            // reader stays open for further splits.
+            // Closing the Document closes the PdfCopy but only flushes its FileStream, which is
+            // closed here. The cached source reader stays open for further splits.
             objDocument.Close();
+            objFileStream.Close();
             return true;
         }
 
@@ -153,6 +158,8 @@ namespace PDFExtraction
             // objPDFReaderGlobal is null and this throws.
             objPDFReaderGlobal.Close();
             objPDFReaderGlobal.Dispose();
+            // The next split or extraction of the same file opens it again.
+            chaFichier = null;
         }
         public string fctSecurisePDF_boo(string chafichier, string chaMdp)
         {
@@ -326,7 +333,7 @@ namespace PDFExtraction
 
         /// <summary>
         /// Overlays page 1 of chaFond on top of source pages: on every page when entPage is 0 or
-        /// less, otherwise only on page entPage. Neither reader is closed.
+        /// less, otherwise only on page entPage.
         /// </summary>
         public string fctFusionnePDF_boo(string chaSource, string chaFond, int entPage)
         {
@@ -342,7 +349,8 @@ namespace PDFExtraction
             n = reader1.NumberOfPages;
 
             Document document = new Document(reader1.GetPageSizeWithRotation(1));
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(chaDestination, FileMode.Create));
+            FileStream outputStream = new FileStream(chaDestination, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(document, outputStream);
             document.Open();
             PdfContentByte cb = writer.DirectContent;
 
@@ -386,6 +394,10 @@ namespace PDFExtraction
                 }
             }
             document.Close();
+            // Document.Close only flushes the stream.
+            outputStream.Close();
+            reader1.Close();
+            reader2.Close();
             return chaDestination;
         }
         /// <summary>
@@ -406,7 +418,8 @@ namespace PDFExtraction
             n = reader1.NumberOfPages;
 
             Document document = new Document(reader1.GetPageSizeWithRotation(1));
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(chaDestination, FileMode.Create));
+            FileStream outputStream = new FileStream(chaDestination, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(document, outputStream);
             document.Open();
             PdfContentByte cb = writer.DirectContent;
 
@@ -443,6 +456,9 @@ namespace PDFExtraction
 
             }
             document.Close();
+            outputStream.Close();
+            reader1.Close();
+            reader2.Close();
             return chaDestination;
         }
 
@@ -471,7 +487,8 @@ namespace PDFExtraction
             n = reader1.NumberOfPages;
 
             Document document = new Document(reader1.GetPageSizeWithRotation(1));
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(chaDestination, FileMode.Create));
+            FileStream outputStream = new FileStream(chaDestination, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(document, outputStream);
             document.Open();
             PdfContentByte cb = writer.DirectContent;
 
@@ -514,6 +531,10 @@ namespace PDFExtraction
             }
 
             document.Close();
+            outputStream.Close();
+            reader1.Close();
+            foreach (PdfReader objreader in tblreader2)
+                objreader.Close();
             return chaDestination;
         }
         /// <summary>
@@ -635,13 +656,13 @@ namespace PDFExtraction
         }
 
         /// <summary>
-        /// Appends one blank A4 page at the end. The streams are not in using blocks; the output
-        /// stream is closed after the stamper, which only flushes it.
+        /// Appends one blank A4 page at the end. The output stream is closed after the stamper,
+        /// which only flushes it.
         /// </summary>
         public string fctAjoutePage_cha(string chafichier, string chaDestination)
         {
-            Stream inputPdfStream = new FileStream(chafichier, FileMode.Open, FileAccess.Read, FileShare.Read);
-            Stream outputPdfStream = new FileStream(chaDestination, FileMode.Create, FileAccess.Write, FileShare.None);
+            using Stream inputPdfStream = new FileStream(chafichier, FileMode.Open, FileAccess.Read, FileShare.Read);
+            using Stream outputPdfStream = new FileStream(chaDestination, FileMode.Create, FileAccess.Write, FileShare.None);
 
             var objPDFReader = new PdfReader(inputPdfStream);
             var stamper = new PdfStamper(objPDFReader, outputPdfStream);
@@ -1265,6 +1286,7 @@ namespace PDFExtraction
             document.Close();
             // Document.Close only flushes the stream; closing it lets the file be opened again.
             outputStream.Close();
+            objreader.Close();
             return chaDestination;
         }
         public string fctSignPDF_cha(string chaCertificat, string chafichier, int entPage, string chaMotif, double PosX, double PosY, double PosFX, double PosFY)

@@ -55,12 +55,11 @@ namespace PDFExtraction
         /// Creates the output document and writer, opens them, and writes a first page.
         /// </summary>
         /// <param name="outputStream">The stream to which the document is written.</param>
-        /// <param name="input">The reader whose first page size is used for the document.</param>
+        /// <param name="input">The first reader to be merged.</param>
         public void OpenDocument(MemoryStream outputStream, PdfReader input)
         {
-            // The output page size comes from the first input's first page, rotation included,
-            // while stacking positions use PageSize from the constructor.
-            Document = new Document(input.GetPageSizeWithRotation(1));
+            // The output pages take PageSize from the constructor, which the stacking positions use.
+            Document = new Document(PageSize);
             Writer = PdfWriter.GetInstance(Document, outputStream);
             // Keeps the caller's MemoryStream open after Document.Close so the merged bytes can
             // still be read.

@@ -44,13 +44,14 @@ namespace PDFExtraction
                     // Besides sameLine, the start y values must be exactly equal.
                     if (chunk.sameLine(lastChunk) && lastChunk.StartLocation[1] == chunk.StartLocation[1])
                     {
-                        // insert one space per character-space width of the gap to the previous chunk
+                        // insert one space per character-space width of the gap to the previous chunk,
+                        // or a single space when the font gives the space no width
                         float totalDist = chunk.CharSpaceWidth;
                         // A gap of one space width adds no space. With width 2.5 and a distance of
                         // 6, two spaces are added.
                         while (totalDist < dist)
                         {
-                            totalDist += chunk.CharSpaceWidth;
+                            totalDist += chunk.CharSpaceWidth > 0 ? chunk.CharSpaceWidth : dist;
                             sb.Append(' ');
                             currentTextInfo.addSpace();
                         }
@@ -77,9 +78,9 @@ namespace PDFExtraction
         {
             LineSegment segment = renderInfo.GetBaseline();
             myTextChunk location = new myTextChunk(renderInfo.GetText(), segment.GetStartPoint(), segment.GetEndPoint(), renderInfo.GetSingleSpaceWidth(), renderInfo.GetAscentLine(), renderInfo.GetDescentLine());
-            // A chunk is dropped if any kept chunk has the same text, wherever it sits, so
-            // repeated strings appear once.
-            if (!m_locationResult.Exists(t => t.Text == location.Text))
+            // A chunk is dropped if a kept chunk has the same text at the same start point, so
+            // text drawn twice over itself appears once.
+            if (!m_locationResult.Exists(t => t.Text == location.Text && t.StartLocation[0] == location.StartLocation[0] && t.StartLocation[1] == location.StartLocation[1]))
             {
                 m_locationResult.Add(location);
             }

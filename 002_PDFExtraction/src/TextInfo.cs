@@ -31,9 +31,10 @@ namespace PDFExtraction
         }
         public void appendText(myTextChunk additionalTextChunk)
         {
-            // Only BottomRight and the text change. The posX2 and posY2 values keep the values
-            // they were given at construction.
+            // The line's box now ends where the added chunk ends.
             BottomRight = additionalTextChunk.DecentLine.GetEndPoint();
+            posX2 = BottomRight[0] * ratio;
+            posY2 = 297 - (BottomRight[1] * ratio);
             m_Text += additionalTextChunk.Text;
         }
         public void addSpace()
