@@ -88,20 +88,13 @@ namespace Tests
         [Fact]
         public void OptimisedMergePacksTheFilesOntoOnePageInOrder()
         {
-            string[] files = { Pdfs.Pdf("PACK1.PDF", "Un"), Pdfs.Pdf("PACK2.PDF", "Deux\nTrois") };
+            // The first file is A5; the output is A4 all the same.
+            string[] files = { Pdfs.Pdf("PACK1.PDF", PageSize.A5, 12, "Un"), Pdfs.Pdf("PACK2.PDF", "Deux\nTrois") };
             string output = pdf.fctFusionPDFAvecOptimisation_cha("WORK/PACK.PDF", files);
             Assert.Equal("WORK/PACK_O.PDF", output);
             Assert.Equal(1, new PdfReader(output).NumberOfPages);
-            Assert.Equal("Un\nDeux\nTrois", pdf.fctTexteExtraitGlobal(output));
-        }
-
-        [Fact]
-        public void OptimisedMergeLaysOutOnA4WhenTheFirstFileIsSmaller()
-        {
-            string[] files = { Pdfs.Pdf("PACKA5.PDF", PageSize.A5, 12, "Petit"), Pdfs.Pdf("PACKA4.PDF", "Grand") };
-            string output = pdf.fctFusionPDFAvecOptimisation_cha("WORK/PACKA5.PDF", files);
             Assert.Equal(PageSize.A4.Height, new PdfReader(output).GetPageSize(1).Height);
-            Assert.Equal("Petit\nGrand", pdf.fctTexteExtraitGlobal(output));
+            Assert.Equal("Un\nDeux\nTrois", pdf.fctTexteExtraitGlobal(output));
         }
 
         [Fact]
