@@ -734,38 +734,38 @@ namespace PDFExtraction
         /// </summary>
         public string fctResizePDf_cha(string chafichier, int NbParPage, string chaSortie = "A4")
         {
-            var entDefaultRotation = iTextSharp.text.PageSize.A4;
+            var objFormatSortie = iTextSharp.text.PageSize.A4;
             switch (chaSortie)
             {
                 case "A9":
-                    entDefaultRotation = iTextSharp.text.PageSize.A9;
+                    objFormatSortie = iTextSharp.text.PageSize.A9;
                     break;
                 case "A8":
-                    entDefaultRotation = iTextSharp.text.PageSize.A8;
+                    objFormatSortie = iTextSharp.text.PageSize.A8;
                     break;
                 case "A7":
-                    entDefaultRotation = iTextSharp.text.PageSize.A7;
+                    objFormatSortie = iTextSharp.text.PageSize.A7;
                     break;
                 case "A6":
-                    entDefaultRotation = iTextSharp.text.PageSize.A6;
+                    objFormatSortie = iTextSharp.text.PageSize.A6;
                     break;
                 case "A5":
-                    entDefaultRotation = iTextSharp.text.PageSize.A5;
+                    objFormatSortie = iTextSharp.text.PageSize.A5;
                     break;
                 case "A4":
-                    entDefaultRotation = iTextSharp.text.PageSize.A4;
+                    objFormatSortie = iTextSharp.text.PageSize.A4;
                     break;
                 case "A3":
-                    entDefaultRotation = iTextSharp.text.PageSize.A3;
+                    objFormatSortie = iTextSharp.text.PageSize.A3;
                     break;
                 case "A2":
-                    entDefaultRotation = iTextSharp.text.PageSize.A2;
+                    objFormatSortie = iTextSharp.text.PageSize.A2;
                     break;
                 case "A1":
-                    entDefaultRotation = iTextSharp.text.PageSize.A1;
+                    objFormatSortie = iTextSharp.text.PageSize.A1;
                     break;
                 case "A0":
-                    entDefaultRotation = iTextSharp.text.PageSize.A0;
+                    objFormatSortie = iTextSharp.text.PageSize.A0;
                     break;
             }
 
@@ -779,7 +779,7 @@ namespace PDFExtraction
             var NbPages = objreader.NumberOfPages;
 
             int entPageCourante = 1;
-            var document = new Document(entDefaultRotation, 0, 0, 0, 0);
+            var document = new Document(objFormatSortie, 0, 0, 0, 0);
             var outputStream = new FileStream(chaDestination, FileMode.Create, FileAccess.Write, FileShare.None);
             var writer = PdfWriter.GetInstance(document, outputStream);
 
@@ -801,19 +801,19 @@ namespace PDFExtraction
                     switch (NbParPage)
                     {
                         case 2:
-                            document.SetPageSize(entDefaultRotation);
+                            document.SetPageSize(objFormatSortie);
                             break;
                         case 6:
-                            document.SetPageSize(entDefaultRotation);
+                            document.SetPageSize(objFormatSortie);
                             break;
                         case 8:
-                            document.SetPageSize(entDefaultRotation);
+                            document.SetPageSize(objFormatSortie);
                             break;
                         case 12:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break;
                         default:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break; //mod persos
                     }
                 }
@@ -822,19 +822,19 @@ namespace PDFExtraction
                     switch (NbParPage)
                     {
                         case 2:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break;
                         case 6:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break;
                         case 8:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break;
                         case 12:
-                            document.SetPageSize(entDefaultRotation.Rotate());
+                            document.SetPageSize(objFormatSortie.Rotate());
                             break;
                         default:
-                            document.SetPageSize(entDefaultRotation);
+                            document.SetPageSize(objFormatSortie);
                             break; //mod persos
                     }
                 }
@@ -861,11 +861,11 @@ namespace PDFExtraction
                                 // 0.67. For example, with A4 (842 high) and a landscape 842-wide
                                 // page, the ratio is 0.67, so two pages stack at y = 421 and y =
                                 // 0.
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.67;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.67;
                                 if (i == 1)
                                 {
 
-                                    cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Height / 2);
+                                    cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Height / 2);
 
                                 }
                                 else
@@ -879,7 +879,7 @@ namespace PDFExtraction
                                 // For a portrait source on a rotated A4 sheet the ratio is 595 /
                                 // 595 × 0.67 = 0.67. The second page is offset along x by half of
                                 // the unrotated height, 421.
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.67;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.67;
                                 if (i == 1)
                                 {
 
@@ -887,7 +887,7 @@ namespace PDFExtraction
                                 }
                                 else
                                 {
-                                    cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 2, 0);
+                                    cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 2, 0);
 
                                 }
                             }
@@ -898,40 +898,40 @@ namespace PDFExtraction
                             {
                                 // Half scale in a 2×2 grid; the Height/Width swap reflects the
                                 // sheet being rotated.
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.5;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.5;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 2);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 2, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 2, objFormatSortie.Width / 2);
                                         break;
                                     case 3:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 2, 0);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.5;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.5;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Height / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Height / 2);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 2, entDefaultRotation.Height / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 2, objFormatSortie.Height / 2);
                                         break;
                                     case 3:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 2, 0);
                                         break;
                                 }
 
@@ -943,44 +943,44 @@ namespace PDFExtraction
                                 // The scale factors and the 0.9 and 0.4 vertical fudge factors are
                                 // tuned by hand for A4-shaped pages. Other aspect ratios may
                                 // overlap or leave gaps.
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.38;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.38;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 3 * 2 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * 2 * (float)0.9);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 3 * 2 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * 2 * (float)0.9);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 3 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * (float)0.4);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 3 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * (float)0.4);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.38;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.38;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 2);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 2);
                                         break;
 
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3 * 2, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3 * 2, objFormatSortie.Width / 2);
                                         break;
 
                                     case 4:
@@ -988,11 +988,11 @@ namespace PDFExtraction
                                         break;
 
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, 0);
                                         break;
 
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3 * 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3 * 2, 0);
                                         break;
 
                                 }
@@ -1002,32 +1002,32 @@ namespace PDFExtraction
                         case 8:
                             if (boolLandscape)
                             {
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.34;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.34;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width * (float)1.05);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width * (float)1.05);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width * (float)1.05);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width * (float)1.05);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 2 * (float)0.8);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * (float)0.8);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 4 * 2 * (float)0.8);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 2 * (float)0.8);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * (float)0.4);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 3, entDefaultRotation.Width / 4 * 1 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 1 * (float)0.4);
                                         break;
 
                                 }
@@ -1035,32 +1035,32 @@ namespace PDFExtraction
                             }
                             else
                             {
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.34;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.34;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 2);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 2);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 2);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 2);
                                         break;
                                     case 5:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, 0);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, 0);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, 0);
                                         break;
 
                                 }
@@ -1069,89 +1069,89 @@ namespace PDFExtraction
                         case 12:
                             if (boolLandscape)
                             {
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.26;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.26;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3 * (float)0.9);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 3 * (float)0.9);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 3 * (float)0.9);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 3 * (float)0.9);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * (float)0.75);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 2 * (float)0.75);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 2 * (float)0.75);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 2 * (float)0.75);
                                         break;
 
                                     case 9:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * (float)0.2);
                                         break;
                                     case 10:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * (float)0.2);
                                         break;
                                     case 11:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * (float)0.2);
                                         break;
                                     case 12:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * (float)0.2);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.25;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.25;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 3 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * 2);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 3 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 3 * 2);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 3 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 3 * 2);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 3 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 3 * 2);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 3);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 3);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 3);
                                         break;
                                     case 9:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 10:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, 0);
                                         break;
                                     case 11:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, 0);
                                         break;
                                     case 12:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, 0);
                                         break;
                                 }
                             }
@@ -1159,112 +1159,112 @@ namespace PDFExtraction
                         case 16:
                             if (boolLandscape)
                             {
-                                reeRatio = (entDefaultRotation.Height / objtemplate.Width) * (float)0.25;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.25;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 2);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 2);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 2);
                                         break;
                                     case 9:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Width / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4);
                                         break;
                                     case 10:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, entDefaultRotation.Width / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4);
                                         break;
                                     case 11:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, entDefaultRotation.Width / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4);
                                         break;
                                     case 12:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, entDefaultRotation.Width / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4);
                                         break;
                                     case 13:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 14:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, 0);
                                         break;
                                     case 15:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, 0);
                                         break;
                                     case 16:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Height / 4 * 3, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, 0);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = entDefaultRotation.Width / objtemplate.Width * (float)0.25;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.25;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Height / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Height / 4 * 3);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4, entDefaultRotation.Height / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4, objFormatSortie.Height / 4 * 3);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 2, entDefaultRotation.Height / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 2, objFormatSortie.Height / 4 * 3);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 3, entDefaultRotation.Height / 4 * 3);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 3, objFormatSortie.Height / 4 * 3);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Height / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Height / 4 * 2);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4, entDefaultRotation.Height / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4, objFormatSortie.Height / 4 * 2);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 2, entDefaultRotation.Height / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 2, objFormatSortie.Height / 4 * 2);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 3, entDefaultRotation.Height / 4 * 2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 3, objFormatSortie.Height / 4 * 2);
                                         break;
                                     case 9:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, entDefaultRotation.Height / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Height / 4);
                                         break;
                                     case 10:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4, entDefaultRotation.Height / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4, objFormatSortie.Height / 4);
                                         break;
                                     case 11:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 2, entDefaultRotation.Height / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 2, objFormatSortie.Height / 4);
                                         break;
                                     case 12:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 3, entDefaultRotation.Height / 4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 3, objFormatSortie.Height / 4);
                                         break;
                                     case 13:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, 0);
                                         break;
                                     case 14:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4, 0);
                                         break;
                                     case 15:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 2, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 2, 0);
                                         break;
                                     case 16:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, entDefaultRotation.Width / 4 * 3, 0);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Width / 4 * 3, 0);
                                         break;
                                 }
                             }
