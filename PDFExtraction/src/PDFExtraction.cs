@@ -65,7 +65,7 @@ namespace PDFExtraction
             // The caller gives millimetres measured from the top of a 297 mm page. Subtracting
             // from 297 flips Y to PDF's bottom-up origin, and dividing by ratio converts to
             // points. For example, Y1 = 20 gives (297 - 20) / 0.353, about 785 pt.
-            iTextSharp.text.Rectangle rectangle1 = new iTextSharp.text.Rectangle(reePosX1 / ratio, ((float)297 - reePosY1) / ratio, reePosX2 / ratio, ((float)297 - reePosY2) / ratio);
+            iTextSharp.text.Rectangle rectangle1 = new iTextSharp.text.Rectangle(reePosX1 / ratio, (297 - reePosY1) / ratio, reePosX2 / ratio, (297 - reePosY2) / ratio);
             RenderFilter filter = new RegionTextRenderFilter(rectangle1);
             ITextExtractionStrategy strategy = new FilteredTextRenderListener(new LocationTextExtractionStrategy(), filter);
             string chaTexte = PdfTextExtractor.GetTextFromPage(reader, Page, strategy);
@@ -113,7 +113,7 @@ namespace PDFExtraction
             // Same millimetre-to-point and top-to-bottom conversion as the plain region
             // extraction. The flip assumes an A4-height page, so on other page sizes the region
             // lands elsewhere.
-            iTextSharp.text.Rectangle rectangle1 = new iTextSharp.text.Rectangle(reePosX1 / ratio, ((float)297 - reePosY1) / ratio, reePosX2 / ratio, ((float)297 - reePosY2) / ratio);
+            iTextSharp.text.Rectangle rectangle1 = new iTextSharp.text.Rectangle(reePosX1 / ratio, (297 - reePosY1) / ratio, reePosX2 / ratio, (297 - reePosY2) / ratio);
             RenderFilter filter = new RegionTextRenderFilter(rectangle1);
             // The region filter wraps a TextExtraction strategy here rather than
             // LocationTextExtractionStrategy. That makes this the cleaning variant; the custom
@@ -861,7 +861,7 @@ namespace PDFExtraction
                                 // 0.67. For example, with A4 (842 high) and a landscape 842-wide
                                 // page, the ratio is 0.67, so two pages stack at y = 421 and y =
                                 // 0.
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.67;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.67f;
                                 if (i == 1)
                                 {
 
@@ -879,7 +879,7 @@ namespace PDFExtraction
                                 // For a portrait source on a rotated A4 sheet the ratio is 595 /
                                 // 595 × 0.67 = 0.67. The second page is offset along x by half of
                                 // the unrotated height, 421.
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.67;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.67f;
                                 if (i == 1)
                                 {
 
@@ -898,7 +898,7 @@ namespace PDFExtraction
                             {
                                 // Half scale in a 2×2 grid; the Height/Width swap reflects the
                                 // sheet being rotated.
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.5;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.5f;
                                 switch (i)
                                 {
                                     case 1:
@@ -918,7 +918,7 @@ namespace PDFExtraction
                             }
                             else
                             {
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.5;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.5f;
                                 switch (i)
                                 {
                                     case 1:
@@ -943,7 +943,7 @@ namespace PDFExtraction
                                 // The scale factors and the 0.9 and 0.4 vertical fudge factors are
                                 // tuned by hand for A4-shaped pages. Other aspect ratios may
                                 // overlap or leave gaps.
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.38;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.38f;
                                 switch (i)
                                 {
                                     case 1:
@@ -953,23 +953,23 @@ namespace PDFExtraction
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * 2 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * 2 * 0.9f);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * 2 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * 2 * 0.9f);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 3 * 0.4f);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 3 * 0.4f);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.38;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.38f;
                                 switch (i)
                                 {
                                     case 1:
@@ -1002,14 +1002,14 @@ namespace PDFExtraction
                         case 8:
                             if (boolLandscape)
                             {
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.34;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.34f;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width * (float)1.05);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width * 1.05f);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width * (float)1.05);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width * 1.05f);
                                         break;
                                     case 3:
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3);
@@ -1018,16 +1018,16 @@ namespace PDFExtraction
                                         cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 3);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * (float)0.8);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * 0.8f);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 2 * (float)0.8);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 2 * 0.8f);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 0.4f);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 1 * (float)0.4);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 3, objFormatSortie.Width / 4 * 0.4f);
                                         break;
 
                                 }
@@ -1035,7 +1035,7 @@ namespace PDFExtraction
                             }
                             else
                             {
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.34;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.34f;
                                 switch (i)
                                 {
                                     case 1:
@@ -1069,52 +1069,52 @@ namespace PDFExtraction
                         case 12:
                             if (boolLandscape)
                             {
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.26;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.26f;
                                 switch (i)
                                 {
                                     case 1:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 3 * 0.9f);
                                         break;
                                     case 2:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 3 * 0.9f);
                                         break;
                                     case 3:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 3 * 0.9f);
                                         break;
                                     case 4:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 3 * (float)0.9);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 3 * 0.9f);
                                         break;
                                     case 5:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 2 * 0.75f);
                                         break;
                                     case 6:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 2 * 0.75f);
                                         break;
                                     case 7:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 2 * 0.75f);
                                         break;
                                     case 8:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 2 * (float)0.75);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 2 * 0.75f);
                                         break;
 
                                     case 9:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, 0, objFormatSortie.Width / 4 * 0.2f);
                                         break;
                                     case 10:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4, objFormatSortie.Width / 4 * 0.2f);
                                         break;
                                     case 11:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 2, objFormatSortie.Width / 4 * 0.2f);
                                         break;
                                     case 12:
-                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * (float)0.2);
+                                        cb.AddTemplate(objtemplate, reeRatio, 0, 0, reeRatio, objFormatSortie.Height / 4 * 3, objFormatSortie.Width / 4 * 0.2f);
                                         break;
                                 }
 
                             }
                             else
                             {
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.25;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.25f;
                                 switch (i)
                                 {
                                     case 1:
@@ -1159,7 +1159,7 @@ namespace PDFExtraction
                         case 16:
                             if (boolLandscape)
                             {
-                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * (float)0.25;
+                                reeRatio = (objFormatSortie.Height / objtemplate.Width) * 0.25f;
                                 switch (i)
                                 {
                                     case 1:
@@ -1215,7 +1215,7 @@ namespace PDFExtraction
                             }
                             else
                             {
-                                reeRatio = objFormatSortie.Width / objtemplate.Width * (float)0.25;
+                                reeRatio = objFormatSortie.Width / objtemplate.Width * 0.25f;
                                 switch (i)
                                 {
                                     case 1:
