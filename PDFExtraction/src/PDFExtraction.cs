@@ -30,7 +30,7 @@ namespace PDFExtraction
 
             PdfReader reader = new PdfReader(chaFichier);
             TextExtraction custom = new TextExtraction();
-            string currentText = PdfTextExtractor.GetTextFromPage(reader, 1, custom);
+            PdfTextExtractor.GetTextFromPage(reader, 1, custom);
             reader.Close();
             return custom.TextLocationInfo;
         }
@@ -61,7 +61,6 @@ namespace PDFExtraction
         public string fctTexteExtraitPourCoordonnees(string chaFichier, int Page, float reePosX1, float reePosX2, float reePosY1, float reePosY2)
         {
             PdfReader reader = new PdfReader(chaFichier);
-            TextExtraction custom = new TextExtraction();
             // The caller gives millimetres measured from the top of a 297 mm page. Subtracting
             // from 297 flips Y to PDF's bottom-up origin, and dividing by ratio converts to
             // points. For example, Y1 = 20 gives (297 - 20) / 0.353, about 785 pt.
@@ -109,15 +108,13 @@ namespace PDFExtraction
         {
 
             PdfReader reader = new PdfReader(chaFichier);
-            TextExtraction custom = new TextExtraction();
             // Same millimetre-to-point and top-to-bottom conversion as the plain region
             // extraction. The flip assumes an A4-height page, so on other page sizes the region
             // lands elsewhere.
             iTextSharp.text.Rectangle rectangle1 = new iTextSharp.text.Rectangle(reePosX1 / ratio, (297 - reePosY1) / ratio, reePosX2 / ratio, (297 - reePosY2) / ratio);
             RenderFilter filter = new RegionTextRenderFilter(rectangle1);
             // The region filter wraps a TextExtraction strategy here rather than
-            // LocationTextExtractionStrategy. That makes this the cleaning variant; the custom
-            // instance created above is not what runs.
+            // LocationTextExtractionStrategy. That makes this the cleaning variant.
             ITextExtractionStrategy strategy = new FilteredTextRenderListener(new TextExtraction(), filter);
             string chaTexte = PdfTextExtractor.GetTextFromPage(reader, Page, strategy);
 
@@ -475,8 +472,7 @@ namespace PDFExtraction
 
             string chaDestination = chaSource.Replace(".PDF", "_F.PDF");
             PdfReader reader1 = new PdfReader(chaSource);
-            PdfReader[] tblreader2 = new PdfReader[] { };
-            Array.Resize(ref tblreader2, tblFond.Length);
+            PdfReader[] tblreader2 = new PdfReader[tblFond.Length];
             foreach (string chaFond in tblFond)
             {
                 tblreader2[i] = new PdfReader(chaFond);
@@ -598,8 +594,7 @@ namespace PDFExtraction
         /// </summary>
         public string fctTamponnePageFichier_boo(string chafichier, string OutputFile, string chaFichierTampon, int Page, float PosX, float PosY, int scale)
         {
-            string chaOldFile = chafichier;
-            using (Stream inputPdfStream = new FileStream(chaOldFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (Stream inputPdfStream = new FileStream(chafichier, FileMode.Open, FileAccess.Read, FileShare.Read))
             using (Stream outputPdfStream = new FileStream(OutputFile, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 var objPDFReader = new PdfReader(inputPdfStream);
@@ -627,9 +622,8 @@ namespace PDFExtraction
         /// </summary>
         public string fctTamponnePageFichiertbl_boo(string chafichier, string OutputFile, string[] tblFichierTampon, float PosX, float PosY, int scale)
         {
-            string chaOldFile = chafichier;
             int i = 0;
-            using (Stream inputPdfStream = new FileStream(chaOldFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (Stream inputPdfStream = new FileStream(chafichier, FileMode.Open, FileAccess.Read, FileShare.Read))
             using (Stream outputPdfStream = new FileStream(OutputFile, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 var objPDFReader = new PdfReader(inputPdfStream);
@@ -844,9 +838,7 @@ namespace PDFExtraction
                 for (int i = 1; i <= NbParPage; i++)
                 {
                     objtemplate = writer.GetImportedPage(objreader, entPageCourante);
-                    // rotation is read but not applied; rotated source pages are placed unrotated.
-                    int rotation = objreader.GetPageRotation(entPageCourante);
-
+                    // The page's rotation is not applied; rotated source pages are placed unrotated.
                     switch (NbParPage)
                     {
                         case 1:
@@ -1291,7 +1283,6 @@ namespace PDFExtraction
         }
         public string fctSignPDF_cha(string chaCertificat, string chafichier, int entPage, string chaMotif, double PosX, double PosY, double PosFX, double PosFY)
         {
-            string chaOldFile = chafichier;
             chafichier = chafichier.ToUpper();
             string chaDestination = chafichier.Replace(".PDF", "_T.PDF");
             using (PdfReader objreader = new PdfReader(chafichier))

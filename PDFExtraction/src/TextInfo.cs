@@ -3,7 +3,6 @@ namespace PDFExtraction
 {
     public class TextInfo
     {
-        private Vector TopLeft;
         private Vector BottomRight;
         /// <summary>
         /// About 25.4/72 millimetres per point.
@@ -11,14 +10,12 @@ namespace PDFExtraction
         private const float ratio = 0.353F; //for converting pdf points to millimetres
         private string m_Text;
         public float posX1, posY1, posX2, posY2;
-        private LocationTextExtractionStrategy.TextChunk chunk;
         public string Text
         {
             get { return m_Text; }
         }
         public TextInfo(myTextChunk initialTextChunk)
         {
-            TopLeft = initialTextChunk.AscentLine.GetStartPoint();
             posX1 = initialTextChunk.AscentLine.GetStartPoint()[0] * ratio;
             // PDF y grows upward, so 297 (A4 height in mm) minus the value measures from the top.
             // For example, 800 pt gives 282.4 mm, so 14.6 mm from the top.
