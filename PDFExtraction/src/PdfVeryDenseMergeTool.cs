@@ -128,10 +128,10 @@ namespace PDFExtraction
             int bottomFlipIndex = pageVertical.VerticalFlips.Count - 1;
             // On the first pass the band goes onto the current output page. Every later band of
             // this source page starts a fresh page. A band that misses on a fresh page throws.
-            bool leaveLoop = true;
+            bool firstPass = true;
             while (bottomFlipIndex > 0)
             {
-                if (!leaveLoop)
+                if (!firstPass)
                     NewPage();
                 // A band fits only if it is strictly shorter than this height.
                 float availableHeight = YPosition - PageSize.GetBottom(BottomMargin);
@@ -165,12 +165,12 @@ namespace PDFExtraction
                     // that blank space.
                     bottomFlipIndex = topFlipIndex - 1;
                 }
-                else if (!leaveLoop)
+                else if (!firstPass)
                 {
                     // Even a fresh page between the margins cannot hold this band.
                     throw new System.ArgumentException($"Page {pageIndex} content too large");
                 }
-                leaveLoop = false;
+                firstPass = false;
             }
         }
     }
