@@ -20,16 +20,16 @@ namespace PDFExtraction
             // PDF y grows upward, so 297 (A4 height in mm) minus the value measures from the top.
             // For example, 800 pt gives 282.4 mm, so 14.6 mm from the top.
             posY1 = 297 - (initialTextChunk.AscentLine.GetStartPoint()[1] * ratio);
-            BottomRight = initialTextChunk.DecentLine.GetEndPoint();
-            posX2 = initialTextChunk.DecentLine.GetEndPoint()[0] * ratio;
-            posY2 = 297 - (initialTextChunk.DecentLine.GetEndPoint()[1] * ratio);
+            BottomRight = initialTextChunk.DescentLine.GetEndPoint();
+            posX2 = initialTextChunk.DescentLine.GetEndPoint()[0] * ratio;
+            posY2 = 297 - (initialTextChunk.DescentLine.GetEndPoint()[1] * ratio);
 
             m_Text = initialTextChunk.Text;
         }
         public void appendText(myTextChunk additionalTextChunk)
         {
             // The line's box now ends where the added chunk ends.
-            BottomRight = additionalTextChunk.DecentLine.GetEndPoint();
+            BottomRight = additionalTextChunk.DescentLine.GetEndPoint();
             posX2 = BottomRight[0] * ratio;
             posY2 = 297 - (BottomRight[1] * ratio);
             m_Text += additionalTextChunk.Text;

@@ -8,12 +8,12 @@ namespace PDFExtraction
     public class myTextChunk : LocationTextExtractionStrategy.TextChunk
     {
         public LineSegment AscentLine { get; }
-        public LineSegment DecentLine { get; }
-        public myTextChunk(string str, Vector startLocation, Vector endLocation, float charSpaceWidth, LineSegment ascentLine, LineSegment decentLine)
+        public LineSegment DescentLine { get; }
+        public myTextChunk(string str, Vector startLocation, Vector endLocation, float charSpaceWidth, LineSegment ascentLine, LineSegment descentLine)
             : base(str, startLocation, endLocation, charSpaceWidth)
         {
             AscentLine = ascentLine;
-            DecentLine = decentLine;
+            DescentLine = descentLine;
         }
     }
 }
