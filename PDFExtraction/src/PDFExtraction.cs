@@ -22,7 +22,7 @@ namespace PDFExtraction
         /// of an A4 page.
         /// </summary>
         const float ratio = 0.353f;
-        string chaFichier;
+        string chaFichierGlobal;
         PdfReader objPDFReaderGlobal;
 
         public List<TextInfo> fctTextInfoListe(string chaFichier)
@@ -39,20 +39,20 @@ namespace PDFExtraction
 
             // The reader is cached per file name. Calling again with the same path reuses the open
             // reader, and passing a new path closes the previous one and replaces it.
-            if (_Fichier != chaFichier) {
+            if (_Fichier != chaFichierGlobal) {
                 objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
-                chaFichier = _Fichier;
+                chaFichierGlobal = _Fichier;
             }
             return PdfTextExtractor.GetTextFromPage(objPDFReaderGlobal, Page);
         }
         public string fctTexteExtraitGlobalAvecNettoyage(string _Fichier, int Page = 1)
         {
 
-            if (_Fichier != chaFichier) {
+            if (_Fichier != chaFichierGlobal) {
                 objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
-                chaFichier = _Fichier;
+                chaFichierGlobal = _Fichier;
             }
             TextExtraction custom = new TextExtraction();
             return PdfTextExtractor.GetTextFromPage(objPDFReaderGlobal, Page, custom);
@@ -125,10 +125,10 @@ namespace PDFExtraction
         {
             // Reuses the cached reader shared with the global extraction methods.
             // pdfTermineDecoupe must be called once splitting of this file is finished.
-            if (_Fichier != chaFichier) {
+            if (_Fichier != chaFichierGlobal) {
                 objPDFReaderGlobal?.Close();
                 objPDFReaderGlobal = new PdfReader(_Fichier);
-                chaFichier = _Fichier;
+                chaFichierGlobal = _Fichier;
             }
 
             Document objDocument = new Document();
@@ -156,7 +156,7 @@ namespace PDFExtraction
             objPDFReaderGlobal.Close();
             objPDFReaderGlobal.Dispose();
             // The next split or extraction of the same file opens it again.
-            chaFichier = null;
+            chaFichierGlobal = null;
         }
         public string fctSecurisePDF_boo(string chafichier, string chaMdp)
         {
@@ -304,10 +304,10 @@ namespace PDFExtraction
                             // A font is created for each watermark on each page. chaPolice must be
                             // a font file or built-in name that BaseFont accepts with CP1252 and
                             // embedding.
-                            BaseFont FF = BaseFont.CreateFont(objFiligrane.chaPolice, BaseFont.CP1252, BaseFont.EMBEDDED);
+                            BaseFont objPolice = BaseFont.CreateFont(objFiligrane.chaPolice, BaseFont.CP1252, BaseFont.EMBEDDED);
                             cb.BeginText();
                             cb.SetColorFill(new BaseColor(objFiligrane.R, objFiligrane.V, objFiligrane.B));
-                            cb.SetFontAndSize(FF, objFiligrane.entFontSize);
+                            cb.SetFontAndSize(objPolice, objFiligrane.entFontSize);
 
                             PdfGState gstate = new PdfGState();
                             gstate.FillOpacity = (float)objFiligrane.reeopacity;
