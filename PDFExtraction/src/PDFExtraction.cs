@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.X509;
 using Org.BouncyCastle.Security;
 
 using iTextSharp.text;

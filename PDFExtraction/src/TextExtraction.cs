@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Text;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.parser;
 namespace PDFExtraction
 {

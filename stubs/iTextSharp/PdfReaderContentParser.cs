@@ -2,7 +2,6 @@
 // iTextSharp.LGPLv2.Core lacks: the content parser and what it reports. The page is read with PdfPig.
 using System;
 using System.Collections.Generic;
-using iTextSharp.text.pdf;
 using PigDocument = UglyToad.PdfPig.PdfDocument;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
