@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CleanedTextPutsOneSpaceInAGapWhenTheFontGivesTheSpaceNoWidth()
+        public async Task CleanedTextPutsOneSpaceInAGapWhenTheFontGivesTheSpaceNoWidth()
         {
             using (var stream = new FileStream("WORK/TYPE3.PDF", FileMode.Create))
             {
@@ -66,8 +66,8 @@ namespace Tests
                 document.Close();
             }
             Task<string> cleaning = Task.Run(() => pdf.fctTexteExtraitGlobalAvecNettoyage("WORK/TYPE3.PDF"));
-            Assert.True(cleaning.Wait(TimeSpan.FromSeconds(30)));
-            Assert.Equal("ab ba", cleaning.Result);
+            Assert.Same(cleaning, await Task.WhenAny(cleaning, Task.Delay(TimeSpan.FromSeconds(30))));
+            Assert.Equal("ab ba", await cleaning);
         }
 
         [Fact]
